@@ -59,18 +59,19 @@ namespace UnityEngine {
 			activeSelf = value;
 			if (Engine.loading) return;
 			if (value && activeInHierarchy) Wake();
-			else foreach (MonoBehaviour b in Behaviours(true)) if (b.awoken && b.enabled) Engine.Call(b, "OnDisable");
+			else foreach (MonoBehaviour b in Behaviours()) if (b.awoken && b.enabled) Engine.Call(b, "OnDisable");
 		}
 		// Awake and OnEnable for every behaviour below this object that is now active.
 		internal void Wake () {
-			foreach (MonoBehaviour b in Behaviours(false)) {
+			foreach (MonoBehaviour b in Behaviours()) {
 				if (!b.awoken) { b.awoken = true; Engine.Call(b, "Awake"); }
 				if (b.enabled) Engine.Call(b, "OnEnable");
 			}
 		}
-		internal List<MonoBehaviour> Behaviours (bool all) {
+		// The behaviours of this object and of its active children.
+		internal List<MonoBehaviour> Behaviours () {
 			List<MonoBehaviour> list = comps.OfType<MonoBehaviour>().ToList();
-			foreach (Transform t in transform.children) if (all || t.gameObject.activeSelf) list.AddRange(t.gameObject.Behaviours(all));
+			foreach (Transform t in transform.children) if (t.gameObject.activeSelf) list.AddRange(t.gameObject.Behaviours());
 			return list;
 		}
 		internal GameObject Clone (Transform parent) {
