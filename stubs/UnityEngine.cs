@@ -63,10 +63,11 @@ namespace UnityEngine {
 		}
 		// Awake and OnEnable for every behaviour below this object that is now active.
 		internal void Wake () {
-			foreach (MonoBehaviour b in Behaviours()) {
-				if (!b.awoken) { b.awoken = true; Engine.Call(b, "Awake"); }
-				if (b.enabled) Engine.Call(b, "OnEnable");
-			}
+			foreach (MonoBehaviour b in Behaviours()) Wake(b);
+		}
+		static void Wake (MonoBehaviour b) {
+			if (!b.awoken) { b.awoken = true; Engine.Call(b, "Awake"); }
+			if (b.enabled) Engine.Call(b, "OnEnable");
 		}
 		// The behaviours of this object and of its active children.
 		internal List<MonoBehaviour> Behaviours () {
@@ -95,11 +96,7 @@ namespace UnityEngine {
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			comps.Add(c);
-			if (c is MonoBehaviour b && !Engine.loading && activeInHierarchy) {
-				b.awoken = true;
-				Engine.Call(b, "Awake");
-				Engine.Call(b, "OnEnable");
-			}
+			if (c is MonoBehaviour b && !Engine.loading && activeInHierarchy) Wake(b);
 			return c;
 		}
 		public T AddComponent<T> () where T : Component { return (T)AddComponent(typeof(T)); }
