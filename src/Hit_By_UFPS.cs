@@ -7,7 +7,7 @@ public class Hit_By_UFPS : MonoBehaviour {
 	public GameObject headShotDisabledFx;
 
     public void Damage(float damage) {
-        if (gameObject.tag.ToString() == "Head") {
+        if (gameObject.tag == "Head") {
             NotificationCenter.DefaultCenter.PostNotification(this, "EnemyHeadShot");
             // Head hits deal fifty times the damage, so 2 becomes 100.
             ai.GotHit(damage * 50);

@@ -540,7 +540,7 @@ public class gameManager : MonoBehaviour
             // Wave fraction = (sequenced number + 1) / (wave count - 1), so with 5 waves the first
             // wave (number 0) gives 0.25 and wave 3 reaches 1.0. A single wave makes the divisor
             // zero; in float that gives infinity or NaN rather than an exception.
-            waveProgressBar.value = (1.0f/(int.Parse(LevelSettings.WaveLengths.Count.ToString())-1)) * (int.Parse(LevelSettings.CurrentWaveInfo.sequencedWaveNumber.ToString()) + 1);
+            waveProgressBar.value = (1.0f/(LevelSettings.WaveLengths.Count-1)) * (LevelSettings.CurrentWaveInfo.sequencedWaveNumber + 1);
 
         }
         
@@ -672,12 +672,12 @@ public class gameManager : MonoBehaviour
             if(levelRanking!=3)
             {
                 ThirdStar.alpha = 0;
-                PlayerPrefs.SetInt(levelManager.levelNamePointer.ToString(), 2);
+                PlayerPrefs.SetInt(levelManager.levelNamePointer, 2);
             }
             else
             {
                 ThirdStar.alpha = 1;
-                PlayerPrefs.SetInt(levelManager.levelNamePointer.ToString(), 3);
+                PlayerPrefs.SetInt(levelManager.levelNamePointer, 3);
             }
 
 
