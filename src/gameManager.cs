@@ -245,7 +245,7 @@ public class gameManager : MonoBehaviour
         throwBombButton.GetComponent<TweenPosition>().PlayForward();
         throwBombButton.GetComponent<BoxCollider>().enabled = true;
         thrownBombButtonIsActive = true;
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().HUDText.Send(Localization.Get("foundBombLabel"));
+        m_Player.HUDText.Send(Localization.Get("foundBombLabel"));
         // Every bomb found adds one charge. The button keeps showing until explodeBomb uses the
         // last charge.
         bombCount = bombCount+1;
@@ -317,8 +317,8 @@ public class gameManager : MonoBehaviour
         fadePanel.gameObject.GetComponent<TweenAlpha>().PlayForward();
         // The player is moved to fixed scene coordinates. These only fit the level that contains
         // the boss wave.
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().Position.Set(new Vector3(90.633f, 1.480f, 108.094f));
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().Rotation.Set(new Vector3(0.0f, -36.2549f, 0.0f));
+        m_Player.Position.Set(new Vector3(90.633f, 1.480f, 108.094f));
+        m_Player.Rotation.Set(new Vector3(0.0f, -36.2549f, 0.0f));
         topMessageBigBoss.SetActive(true);
         yield return new WaitForSeconds(2.0f);
         fadePanel.gameObject.GetComponent<TweenAlpha>().PlayReverse();
@@ -327,9 +327,9 @@ public class gameManager : MonoBehaviour
         yield return new WaitForSeconds(2.0f);
 
         fadePanel.gameObject.GetComponent<TweenAlpha>().PlayReverse();
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().Position.Set(new Vector3(90.06f, 1.480f, 78.21f));
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().Rotation.Set(new Vector3(0.0f, 22.29f, 0.0f));
-        m_Player.GetComponent<vp_FPPlayerEventHandler>().InputAllowGameplay.Set(true);
+        m_Player.Position.Set(new Vector3(90.06f, 1.480f, 78.21f));
+        m_Player.Rotation.Set(new Vector3(0.0f, 22.29f, 0.0f));
+        m_Player.InputAllowGameplay.Set(true);
         m_Controller.Activate();
         touchLook.gameObject.GetComponent<BoxCollider>().enabled = true;
         bottomRightPannel.alpha = 1;
