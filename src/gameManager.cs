@@ -185,15 +185,13 @@ public class gameManager : MonoBehaviour
     }
     private void giveAmmo(string ammoName, int ammoCount)
     {
-        vp_UnitBankInstance tUB = null;
         // Every unit bank whose type name matches receives the ammo. A name that matches none
         // gives nothing, with no error.
         for (int i = 0; i < theInventory.InternalUnitBanks.Count; i++)
         {
             if (theInventory.InternalUnitBanks[i].UnitType.name == ammoName)
             {
-                tUB = theInventory.InternalUnitBanks[i];
-                m_Inventory.TryGiveUnits(tUB, ammoCount);
+                m_Inventory.TryGiveUnits(theInventory.InternalUnitBanks[i], ammoCount);
             }
         }
 
