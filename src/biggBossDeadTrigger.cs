@@ -51,8 +51,8 @@ public class biggBossDeadTrigger : MonoBehaviour {
 			
 			if (GetComponent<TweenPosition>() != null)
 			{
-				GetComponent<TweenPosition>().from = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
-				GetComponent<TweenPosition>().to = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y+1.0f, this.gameObject.transform.position.z);
+				GetComponent<TweenPosition>().from = transform.position;
+				GetComponent<TweenPosition>().to = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
 				GetComponent<TweenPosition>().Play();
 			}
 
